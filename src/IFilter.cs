@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace cacheCopy.filters
+{
+    interface IFilter
+    {
+        bool checkFile(FileInfo file);
+    }
+}
