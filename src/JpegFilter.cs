@@ -30,7 +30,7 @@ namespace cacheCopy.filters
                 try
                 {
                     Image img = Image.FromFile(file.FullName);
-
+                    img.Dispose();
                 }
                 catch (Exception ex)
                 {
