@@ -12,7 +12,7 @@ namespace cacheCopy.filters
             // JPEG files begin with the start-of-image marker FF D8 followed by the FF that opens
             // the next marker.
             byte[] jpegFirstBytes = new byte[] { 0xFF, 0xD8, 0xFF };
-            byte[] fileFirstBytes = new byte[3];
+            byte[] fileFirstBytes = new byte[jpegFirstBytes.Length];
             try
             {
                 using (var fs = new FileStream(file.FullName, FileMode.Open, FileAccess.Read))
