@@ -32,13 +32,13 @@ namespace cacheCopy.filters
                     Image img = Image.FromFile(file.FullName);
                     img.Dispose();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     return false;
                 }
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw new ApplicationException("Could not read file:" + file.Name);
             }
